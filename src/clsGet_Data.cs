@@ -213,6 +213,43 @@ namespace CensusExtract
 		}
 
 		/// <summary>
+		/// BuildSource
+		/// </summary>
+		private void BuildSource()
+		{
+			msSource[0] = string.Empty;
+			msSource[1] = string.Empty;
+
+			try
+			{
+				DataRow[] drA = ru.GetMapRows("SourceMap");
+
+				string sElement;
+				string sElementReadIn;
+
+				foreach (DataRow dr in drA)
+				{
+					sElement = dr["Element"].ToString();
+					// Sequence 0 builds the master source and Sequence 1 the source detail.
+					if (sElement == "Abbreviation")
+					{
+						sElementReadIn = GetAbbreviation(xl.miSelectedSheet);
+					}
+					else
+					{
+						sElementReadIn = EditElement(GetElement(sElement, "Source", xl.miSelectedSheet), dr["Literal"].ToString(),
+							dr["Prefix"].ToString(), dr["Suffix"].ToString(), dr["SuffixRequired"].ToString());
+					}
+					msSource[System.Convert.ToInt32(dr["Sequence"].ToString())] += sElementReadIn;
+				}
+			}
+			catch(Exception ee)
+			{
+				throw new Exception ("->" + MethodBase.GetCurrentMethod().Name + " " + ee.Message);	
+			}
+		}
+
+		/// <summary>
 		/// BuildEvent
 		/// </summary>
 		private void BuildEvent()
