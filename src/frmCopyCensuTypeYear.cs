@@ -121,9 +121,9 @@ namespace CensusExtract
                 // The filter is built by concatenating the id, so it assumes GetVersions_ID
                 // returns a value the DataView expression accepts unquoted.
                 dvMgr.DataViewSettings["CensusType"].RowFilter = "Versions_ID = " + sVID;
-                cmbCensusTypeFrom.DataSource = dvMgr;
-                cmbCensusTypeFrom.DisplayMember = "CensusType.Name";
-                cmbCensusTypeFrom.ValueMember = "CensusType.CensusType_Id";
+                cmbCensusTypeFrom.DataSource = dvMgr.CreateDataView(ruFrom.dsAllCensusRules.Tables["CensusType"]);
+                cmbCensusTypeFrom.DisplayMember = "Name";
+                cmbCensusTypeFrom.ValueMember = "CensusType_Id";
                 // SelectedIndex -1 forces an explicit pick, and btnCopy is disabled until that
                 // pick fills the remaining steps.
                 cmbCensusTypeFrom.SelectedIndex = -1;
@@ -167,9 +167,9 @@ namespace CensusExtract
                     // Years are sorted by the Year column so the list reads in order regardless of
                     // the order rows appear in the XML.
                     dvMgr.DataViewSettings["CensusYear"].Sort = "Year";
-                    cmbCensusYearFrom.DataSource = dvMgr;
-                    cmbCensusYearFrom.DisplayMember = "CensusYear.Year";
-                    cmbCensusYearFrom.ValueMember = "CensusYear.CensusYear_Id";
+                    cmbCensusYearFrom.DataSource = dvMgr.CreateDataView(ruFrom.dsAllCensusRules.Tables["CensusYear"]);
+                    cmbCensusYearFrom.DisplayMember = "Year";
+                    cmbCensusYearFrom.ValueMember = "CensusYear_Id";
                     cmbCensusYearFrom.SelectedIndex = -1;
                     cmbCensusYearFrom.Enabled = true;
                 }
@@ -257,9 +257,9 @@ namespace CensusExtract
                     DataViewManager dvMgr = new DataViewManager(ruTo.dsAllCensusRules);
                     string sVID = ruTo.GetVersions_ID(cmbVersionTo.SelectedValue.ToString());
                     dvMgr.DataViewSettings["CensusType"].RowFilter = "Versions_ID = " + sVID;
-                    cmbCensusTypeTo.DataSource = dvMgr;
-                    cmbCensusTypeTo.DisplayMember = "CensusType.Name";
-                    cmbCensusTypeTo.ValueMember = "CensusType.CensusType_Id";
+                    cmbCensusTypeTo.DataSource = dvMgr.CreateDataView(ruTo.dsAllCensusRules.Tables["CensusType"]);
+                    cmbCensusTypeTo.DisplayMember = "Name";
+                    cmbCensusTypeTo.ValueMember = "CensusType_Id";
                     cmbCensusTypeTo.SelectedIndex = -1;
                     cmbCensusTypeTo.Enabled = true;
                     // Copy is disabled again because any earlier target type belonged to the
@@ -344,9 +344,9 @@ namespace CensusExtract
                 // what was loaded from the previous folder.
                 ruFrom.Load_All_Rules(txbPathFrom.Text);
                 DataViewManager dvMgr = new DataViewManager(ruFrom.dsAllCensusRules);
-                cmbVersionFrom.DataSource = dvMgr;
-                cmbVersionFrom.DisplayMember = "Versions.VersionName";
-                cmbVersionFrom.ValueMember = "Versions.VersionName";
+                cmbVersionFrom.DataSource = dvMgr.CreateDataView(ruFrom.dsAllCensusRules.Tables["Versions"]);
+                cmbVersionFrom.DisplayMember = "VersionName";
+                cmbVersionFrom.ValueMember = "VersionName";
                 if (bUseCurrentVersion)
                 {
                     cmbVersionFrom.SelectedValue = ruFrom.GetCurrentVersionName();
@@ -376,9 +376,9 @@ namespace CensusExtract
             {
                 ruTo.Load_All_Rules(txbPathTo.Text);
                 DataViewManager dvMgr = new DataViewManager(ruTo.dsAllCensusRules);
-                cmbVersionTo.DataSource = dvMgr;
-                cmbVersionTo.DisplayMember = "Versions.VersionName";
-                cmbVersionTo.ValueMember = "Versions.VersionName";
+                cmbVersionTo.DataSource = dvMgr.CreateDataView(ruTo.dsAllCensusRules.Tables["Versions"]);
+                cmbVersionTo.DisplayMember = "VersionName";
+                cmbVersionTo.ValueMember = "VersionName";
                 if (bUseCurrentVersion)
                 {
                     // The current version name comes from ruFrom, the source rules, not from ruTo.

@@ -213,10 +213,10 @@ namespace CensusExtract
 				// DeleteVersion later edits and saves.
 				ru.Load_All_Rules(txbPathFrom.Text);
 				DataViewManager dvm = new DataViewManager(ru.dsAllCensusRules);
-				cmbVersion.DataSource = dvm;
+				cmbVersion.DataSource = dvm.CreateDataView(ru.dsAllCensusRules.Tables["Versions"]);
 				// Both members point at VersionName, so SelectedValue is the name itself.
-				cmbVersion.DisplayMember = "Versions.VersionName";
-				cmbVersion.ValueMember = "Versions.VersionName";
+				cmbVersion.DisplayMember = "VersionName";
+				cmbVersion.ValueMember = "VersionName";
 				if (bUseCurrentVersion)
 				cmbVersion.SelectedValue = ru.GetCurrentVersionName();
 				else
