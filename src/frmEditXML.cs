@@ -14,8 +14,6 @@ namespace CensusExtract
 		private string msFormType;
 		private string msPath;
 		private System.Windows.Forms.DataGrid dgRules;
-		private System.Windows.Forms.Button btnSave;
-		private System.Windows.Forms.Button btnClose;
 		private System.Windows.Forms.Button btnCopyVersion;
 		private System.Windows.Forms.Button btnDeleteVersion;
 		private System.Windows.Forms.Button btnCopyCensusType;
@@ -49,8 +47,6 @@ namespace CensusExtract
 		{
 			try
 			{
-				// A cell still being edited is committed before the rules are written back.
-				this.BindingContext[dgRules.DataSource, dgRules.DataMember].EndCurrentEdit();
 				ru.UpdateXML(msPath);
 			}
 			catch (Exception ex)
@@ -185,8 +181,8 @@ namespace CensusExtract
 			this.btnDeleteVersion = NewButton("Delete Version", 118, 100, new System.EventHandler(this.btnDeleteVersion_Click));
 			this.btnCopyCensusType = NewButton("Copy Census Type", 224, 115, new System.EventHandler(this.btnCopyCensusType_Click));
 			this.btnCopyCensusYear = NewButton("Copy Census Year", 345, 115, new System.EventHandler(this.btnCopyCensusYear_Click));
-			this.btnSave = NewButton("Save", 516, 75, new System.EventHandler(this.btnSave_Click));
-			this.btnClose = NewButton("Close", 597, 75, new System.EventHandler(this.btnClose_Click));
+			NewButton("Save", 516, 75, new System.EventHandler(this.btnSave_Click));
+			NewButton("Close", 597, 75, new System.EventHandler(this.btnClose_Click));
 			this.MinimizeBox = false;
 			this.Name = "frmEditXML";
 			((System.ComponentModel.ISupportInitialize)(this.dgRules)).EndInit();
