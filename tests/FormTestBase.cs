@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -118,6 +119,52 @@ namespace CensusExtract.Tests
 							return;
 						}
 			throw new ArgumentException("No menu item " + sItem);
+		}
+
+		/// <summary>
+		/// Writes a workbook for the Excel stand-in and names it in EXCEL_WORKBOOK. A sheet is given
+		/// as rows "N:cell|cell|..."; the columns are those of the shipped rules: schedule, address,
+		/// surname, given names, relation, condition, sex, age, occupation, birthplace.
+		/// </summary>
+		protected static readonly string[] Header = { "1:England 1881", "3:|County:|Kent", "4:|Civil Parish:|Dartford",
+			"6:|Piece:|0123", "7:|Folio:|45", "8:|Page:|12" };
+
+		protected const string Head = "14:101|12 High Street|Smith|John|Head|Mar|M|45|Agricultural Labourer|Dartford, Kent";
+
+		protected string WriteWorkbook(int iActiveRow, int iActiveCol, params string[][] sheets)
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.Append("<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"" +
+				" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:x=\"urn:schemas-microsoft-com:office:excel\">");
+			foreach (string[] sheet in sheets)
+			{
+				sb.Append("<Worksheet><Table>");
+				foreach (string sRow in sheet)
+				{
+					string[] parts = sRow.Split(new char[] { ':' }, 2);
+					sb.Append("<Row ss:Index=\"" + parts[0] + "\">");
+					string[] cells = parts[1].Split('|');
+					for (int i = 0; i < cells.Length; i++)
+						if (cells[i] != string.Empty)
+							sb.Append("<Cell ss:Index=\"" + (i + 1) + "\"><Data ss:Type=\"String\">" +
+								System.Security.SecurityElement.Escape(cells[i]) + "</Data></Cell>");
+					sb.Append("</Row>");
+				}
+				sb.Append("</Table><WorksheetOptions xmlns=\"urn:schemas-microsoft-com:office:excel\"><Panes><Pane><ActiveRow>" +
+					(iActiveRow - 1) + "</ActiveRow><ActiveCol>" + (iActiveCol - 1) + "</ActiveCol></Pane></Panes></WorksheetOptions></Worksheet>");
+			}
+			sb.Append("</Workbook>");
+			string sFile = Path.Combine(RulesDir, "Book" + Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(sFile, sb.ToString());
+			Environment.SetEnvironmentVariable("EXCEL_WORKBOOK", sFile);
+			return sFile;
+		}
+
+		protected static string[] Sheet(params string[] rows)
+		{
+			List<string> lst = new List<string>(Header);
+			lst.AddRange(rows);
+			return lst.ToArray();
 		}
 
 		protected DataSet ReadRules()

@@ -29,9 +29,10 @@ namespace CensusExtract.Tests
 		}
 
 		[Test]
-		public void SetVersion_StoresTheChosenVersion()
+		public void SetVersion_StoresTheChosenVersionAndRefreshesTheMainWindow()
 		{
 			new clsVersionCopy(RulesDir, RulesDir).CreateNewVersion("TMG", "Draft");
+			WriteWorkbook(14, 3, Sheet(Head, "20:Notes"));
 			frmCensusExtract main = new frmCensusExtract();
 			main.Show();
 			string sTitle = null;
@@ -45,6 +46,7 @@ namespace CensusExtract.Tests
 
 			Assert.AreEqual("Set Version ", sTitle);
 			Assert.AreEqual("Draft", new clsRegistry_IO().GetCurrentVersion());
+			Assert.AreEqual("CensusExtract Draft", main.Text);
 		}
 
 		[Test]
