@@ -28,6 +28,21 @@ namespace CensusExtract.Tests
 			}
 		}
 
+		/// <summary>
+		/// The rules of the census year named, and with bMaps those of its census type, are those
+		/// of the shipped TMG England 1881.
+		/// </summary>
+		private void AssertCopyOfEngland1881(string sVersion, string sType, string sYear, bool bMaps)
+		{
+			DataSet ds = ReadRules();
+			DataRow drFrom = Year(ds, "TMG", "England", "1881");
+			DataRow drTo = Year(ds, sVersion, sType, sYear);
+			AssertSameRules(drFrom, drTo, "CensusYear_Source", "CensusYear_Event", "CensusYear_Person");
+			if (bMaps)
+				AssertSameRules(drFrom.GetParentRow("CensusType_CensusYear"), drTo.GetParentRow("CensusType_CensusYear"),
+					"CensusType_SourceMap", "CensusType_EventMap");
+		}
+
 		[Test]
 		public void SetVersion_StoresTheChosenVersionAndRefreshesTheMainWindow()
 		{
@@ -159,12 +174,7 @@ namespace CensusExtract.Tests
 			Find<Button>(f, "btnCopy").PerformClick();
 
 			CollectionAssert.AreEqual(new string[] { "Version Draft has been created!" }, Messages);
-			DataSet ds = ReadRules();
-			AssertSameRules(Year(ds, "TMG", "England", "1881"), Year(ds, "Draft", "England", "1881"),
-				"CensusYear_Source", "CensusYear_Event", "CensusYear_Person");
-			AssertSameRules(Year(ds, "TMG", "England", "1881").GetParentRow("CensusType_CensusYear"),
-				Year(ds, "Draft", "England", "1881").GetParentRow("CensusType_CensusYear"),
-				"CensusType_SourceMap", "CensusType_EventMap");
+			AssertCopyOfEngland1881("Draft", "England", "1881", true);
 		}
 
 		[Test]
@@ -218,12 +228,7 @@ namespace CensusExtract.Tests
 			Find<Button>(OpenCopy("CensusType", "Wales"), "btnCopy").PerformClick();
 
 			CollectionAssert.AreEqual(new string[] { "Census Type Wales has been created!" }, Messages);
-			DataSet ds = ReadRules();
-			AssertSameRules(Year(ds, "TMG", "England", "1881"), Year(ds, "TMG", "Wales", "1881"),
-				"CensusYear_Source", "CensusYear_Event", "CensusYear_Person");
-			AssertSameRules(Year(ds, "TMG", "England", "1881").GetParentRow("CensusType_CensusYear"),
-				Year(ds, "TMG", "Wales", "1881").GetParentRow("CensusType_CensusYear"),
-				"CensusType_SourceMap", "CensusType_EventMap");
+			AssertCopyOfEngland1881("TMG", "Wales", "1881", true);
 		}
 
 		[Test]
@@ -232,9 +237,7 @@ namespace CensusExtract.Tests
 			Find<Button>(OpenCopy("CensusYear", "1891"), "btnCopy").PerformClick();
 
 			CollectionAssert.AreEqual(new string[] { "Census Year 1891 has been created!" }, Messages);
-			DataSet ds = ReadRules();
-			AssertSameRules(Year(ds, "TMG", "England", "1881"), Year(ds, "TMG", "England", "1891"),
-				"CensusYear_Source", "CensusYear_Event", "CensusYear_Person");
+			AssertCopyOfEngland1881("TMG", "England", "1891", false);
 		}
 
 		[Test]
