@@ -86,8 +86,11 @@ namespace CensusExtract
             {
                     //Set the help file
                     helpProvider1.HelpNamespace = Application.StartupPath + "\\CensusExtract.chm";
-                // Unbinding first clears the old list. The change handler then sees index -1 and
-                // blanks the person text instead of looking up a name from the previous load.
+                // Clearing the choice, then unbinding, first clears the old list. The rebinding
+                // below then starts from no choice, where the old one could lie past the end of a
+                // smaller list. The change handler sees index -1 and blanks the person text
+                // instead of looking up a name from the previous load.
+                lbxPeople.SelectedIndex = -1;
                 lbxPeople.DataSource = null;
                 //Load data into the controls
                 this.Text = "CensusExtract " + gd.LoadData();

@@ -30,7 +30,9 @@ namespace CensusExtract.Tests
 		{
 			string[] sheet = Sheet(Head,
 				"15:||\"|Mary|Wife|Mar|F|42||Sutton, Surrey",
-				"16:102|Church Cottage|Brown|William|Head|Wid|M|67|Shoemaker|Bexley, Kent",
+				"16:||\"|Ann|Daur||F|7|Scholar|Dartford, Kent",
+				"17:102|Church Cottage|Brown|William|Head|Wid|M|67|Shoemaker|Bexley, Kent",
+				"18:||\"|Jane|Daur|Unm|F|30|Dressmaker|Bexley, Kent",
 				"20:Notes");
 			string sFile = WriteWorkbook(14, 3, sheet);
 
@@ -43,18 +45,24 @@ namespace CensusExtract.Tests
 			Assert.AreEqual("Smith, John 1881 Census, Folio 45, Page 12, Schedule 101.", Find<TextBox>(main, "tbxSource2").Text);
 			Assert.AreEqual(@"1881: \12 High Street, Dartford, Kent, England", Find<TextBox>(main, "tbxEvent").Text);
 			ListBox lbx = Find<ListBox>(main, "lbxPeople");
-			CollectionAssert.AreEqual(new string[] { "John Smith", "Mary Smith" }, lbx.Items);
+			CollectionAssert.AreEqual(new string[] { "John Smith", "Mary Smith", "Ann Smith" }, lbx.Items);
 			Assert.AreEqual("John Smith Head; Mar; Male; Age 45; Agricultural Labourer; b. Dartford, Kent", Find<TextBox>(main, "tbPersonData").Text);
 
-			// A new selection in Excel, then Refresh.
+			// The last person chosen, then a new selection in Excel on a smaller household, and Refresh.
+			lbx.SelectedIndex = 2;
 			File.Delete(sFile);
-			WriteWorkbook(16, 3, sheet);
+			WriteWorkbook(17, 3, sheet);
 			Find<Button>(main, "btnRefresh").PerformClick();
 
+			CollectionAssert.IsEmpty(Messages);
 			Assert.AreEqual("Brown, William 1881 Census, Folio 45, Page 12, Schedule 102.", Find<TextBox>(main, "tbxSource2").Text);
 			Assert.AreEqual("1881: Church Cottage, Dartford, Kent, England", Find<TextBox>(main, "tbxEvent").Text);
-			CollectionAssert.AreEqual(new string[] { "William Brown" }, lbx.Items);
+			CollectionAssert.AreEqual(new string[] { "William Brown", "Jane Brown" }, lbx.Items);
+			Assert.AreEqual(0, lbx.SelectedIndex);
 			Assert.AreEqual("William Brown Head; Wid; Male; Age 67; Shoemaker; b. Bexley, Kent", Find<TextBox>(main, "tbPersonData").Text);
+			Assert.AreEqual("William Brown Head; Wid; Male; Age 67; Shoemaker; b. Bexley, Kent", Clipboard.GetText());
+			lbx.SelectedIndex = 1;
+			Assert.AreEqual("Jane Brown Daur; Unm; Female; Age 30; Dressmaker; b. Bexley, Kent", Find<TextBox>(main, "tbPersonData").Text);
 		}
 
 		[Test]
