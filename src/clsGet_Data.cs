@@ -507,17 +507,17 @@ namespace CensusExtract
 						if (piLast > 0)
 						{
 							sLast = sWork.Substring(0, piLast);
-							// The first name starts two characters after the comma, which assumes
-							// a single space after it: "Smith, John" gives "Smith" and "John".
-							sFirst = sWork.Substring(piLast + 2);
+							// The first name is what follows the comma, less any spaces: "Smith, John"
+							// and "Smith,John" both give "Smith" and "John".
+							sFirst = sWork.Substring(piLast + 1).TrimStart();
 						}
 						else
 						{
 							// must be "First Last"
 							piLast = sWork.LastIndexOf(" ");
-							// A single word with no space gives LastIndexOf -1, and Substring(0,
-							// -1) throws.
-							sFirst = sWork.Substring(0, piLast);
+							// A single word with no space gives LastIndexOf -1; it is read as
+							// the last name, with an empty first name.
+							sFirst = sWork.Substring(0, Math.Max(piLast, 0));
 							sLast = sWork.Substring(piLast + 1);
 						}
 					}

@@ -181,9 +181,9 @@ namespace CensusExtract.Tests
 			ds.Tables["Person"].Select("Name = 'Name' AND Column = '4'")[0].Delete();
 			ds.WriteXml(Path.Combine(RulesDir, "Census_Extract.xml"));
 
-			clsGet_Data gd = Load("14:101|12 High Street|Smith, John||Head", "15:||Smith, Mary||Wife", "20:Notes");
+			clsGet_Data gd = Load("14:101|12 High Street|Smith, John||Head", "15:||Smith, Mary||Wife", "16:||Victoria||Visitor", "20:Notes");
 
-			Assert.AreEqual("John Smith;Mary Smith", People(gd));
+			Assert.AreEqual("John Smith;Mary Smith; Victoria", People(gd));
 			Assert.AreEqual("Smith, John 1881 Census, Folio 45, Page 12, Schedule 101.", gd.msSource[1]);
 		}
 
