@@ -128,6 +128,9 @@ namespace CensusExtract
                 // pick fills the remaining steps.
                 cmbCensusTypeFrom.SelectedIndex = -1;
                 cmbCensusTypeFrom.Enabled = true;
+                // The years listed belonged to the previous version's type, so the year combo
+                // waits, disabled, for a new type.
+                cmbCensusYearFrom.Enabled = false;
                 btnCopy.Enabled = false;
             }
             catch (Exception eErr)
@@ -172,6 +175,9 @@ namespace CensusExtract
                     cmbCensusYearFrom.ValueMember = "CensusYear_Id";
                     cmbCensusYearFrom.SelectedIndex = -1;
                     cmbCensusYearFrom.Enabled = true;
+                    // Any earlier year belonged to the previous type, so Copy waits for a new one.
+                    txbNewValueTo.Text = string.Empty;
+                    btnCopy.Enabled = false;
                 }
             }
             catch (Exception eErr)
