@@ -43,7 +43,7 @@ namespace CensusExtract
 			try{
 				string sVersionName = GetCurrentVersionName();
 
-				string sWhere = "VersionName = '" + sVersionName + "'";
+				string sWhere = "VersionName = '" + EscapeFilterValue(sVersionName) + "'";
 				DataRow[] drA = dsAllCensusRules.Tables["Versions"].Select(sWhere);
 				
 				// Throws an index error if the registry version name matches no Versions row.
@@ -61,7 +61,7 @@ namespace CensusExtract
 			string sVersions_Id = string.Empty;
 			try
 			{
-				string sWhere = "VersionName = '" + sVersionName + "'";
+				string sWhere = "VersionName = '" + EscapeFilterValue(sVersionName) + "'";
 				DataRow[] drA = dsAllCensusRules.Tables["Versions"].Select(sWhere);
 				
 				sVersions_Id = drA[0]["Versions_Id"].ToString();
@@ -114,7 +114,7 @@ namespace CensusExtract
 			DataRow[] drA = null;
 			
 			try{
-				string sWhere = "Name = '" + psRowName + "'";
+				string sWhere = "Name = '" + EscapeFilterValue(psRowName) + "'";
 				drA = dsCensusRules.Tables[psTableName].Select(sWhere);
 			}
 			catch(Exception ee)
@@ -170,7 +170,7 @@ namespace CensusExtract
 				// Substring(7) drops the "ReCode_" prefix, so a literal of "ReCode_Sex" looks up
 				// Type 'Sex'. The stored value is returned unchanged unless exactly one ReCode row
 				// matches; zero or several matches leave it as it was.
-				string sWhere = "Type = '" + psLiteral.Substring(7) + "' AND OldValue = '" + EscapeFilterValue(psData) + "'";
+				string sWhere = "Type = '" + EscapeFilterValue(psLiteral.Substring(7)) + "' AND OldValue = '" + EscapeFilterValue(psData) + "'";
 				DataRow[] drA = dsCensusRules.Tables["ReCode"].Select(sWhere);
 				if (drA.Length == 1)
 				{
@@ -224,7 +224,7 @@ namespace CensusExtract
 				
 				ReadXML("");
 				string sVersionName = GetCurrentVersionName();
-				sWhere = "VersionName = '" + sVersionName + "'";
+				sWhere = "VersionName = '" + EscapeFilterValue(sVersionName) + "'";
 				DataRow[] drV = dsAllCensusRules.Tables["Versions"].Select(sWhere);
 
 				string sVersions_Id = GetCurrentVersions_ID();
@@ -328,13 +328,15 @@ namespace CensusExtract
 				// The schema has to be read before the data so the tables, keys and
 				// CensusYear_/CensusType_ relations exist; GetChildRows relies on those relation
 				// names.
-				FileStream xsd = new FileStream(sRootPath + "\\Census_Extract.xsd", FileMode.Open, FileAccess.Read, FileShare.Read);
-				dsAllCensusRules.ReadXmlSchema(XmlReader.Create(xsd, settings));
-				xsd.Close();
+				using (FileStream xsd = new FileStream(sRootPath + "\\Census_Extract.xsd", FileMode.Open, FileAccess.Read, FileShare.Read))
+				{
+					dsAllCensusRules.ReadXmlSchema(XmlReader.Create(xsd, settings));
+				}
 
-				FileStream xml = new FileStream(sRootPath + "\\Census_Extract.xml", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-				dsAllCensusRules.ReadXml(XmlReader.Create(xml, settings));
-				xml.Close();
+				using (FileStream xml = new FileStream(sRootPath + "\\Census_Extract.xml", FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+				{
+					dsAllCensusRules.ReadXml(XmlReader.Create(xml, settings));
+				}
 
 			}
 			catch(Exception ee)
