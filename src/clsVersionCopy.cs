@@ -222,8 +222,8 @@ namespace CensusExtract
             try
             {
                 string sFilter = "CensusType_Id = " + sOldCensusType_Id;
-                string sSore = "Year ASC";
-                DataRow[] drCensusYears = this.ruFrom.dsAllCensusRules.Tables["CensusYear"].Select(sFilter, sSore);
+                string sSort = "Year ASC";
+                DataRow[] drCensusYears = this.ruFrom.dsAllCensusRules.Tables["CensusYear"].Select(sFilter, sSort);
                 foreach (DataRow drCY in drCensusYears)
                 {
                     string sCensusYear      = drCY["Year"].ToString();
