@@ -194,13 +194,13 @@ namespace CensusExtract
 		/// <summary>
 		/// GetAbbreviation
 		/// </summary>
-		private string GetAbbreviation(int psWorkSheetNumber)
+		private string GetAbbreviation(int piWorkSheetNumber)
 		{
 			string sAbbr = "";
 
 			try
 			{
-				string sName = GetName(xl.miStartRow, "Rev", psWorkSheetNumber);
+				string sName = GetName(xl.miStartRow, "Rev", piWorkSheetNumber);
 
 				sAbbr = sName + " " + xl.msCenYear + " Census";
 			}
@@ -334,7 +334,7 @@ namespace CensusExtract
 		/// <summary>
 		/// BuildPerson
 		/// </summary>
-		private string BuildPerson(int piRow, int psWorkSheetNumber)
+		private string BuildPerson(int piRow, int piWorkSheetNumber)
 		{
 			string sKey = "";
 
@@ -370,7 +370,7 @@ namespace CensusExtract
 						// person key. Later Name rules contribute nothing.
 						if (sKey == "")
 						{
-							sWork = GetName(piRow, "", psWorkSheetNumber);
+							sWork = GetName(piRow, "", piWorkSheetNumber);
 							sKey = sWork;
 						}
 						else
@@ -384,7 +384,7 @@ namespace CensusExtract
 					}
 					else
 					{	
-						sWork = xl.GetCell(psWorkSheetNumber, piRow, iCol);
+						sWork = xl.GetCell(piWorkSheetNumber, piRow, iCol);
 						switch (sElement)
 						{
 							case ("BirthPlace"):
@@ -480,14 +480,14 @@ namespace CensusExtract
 		/// GetName
 		/// </summary>
 		/// <returns>string</returns>
-		private string GetName(int piRow, string psStyle, int psWorkSheetNumber)
+		private string GetName(int piRow, string psStyle, int piWorkSheetNumber)
 		{
 			string sName = "";
 			
 			try
 			{
 				int iCol;
-				int piLast;
+				int iLast;
 				int iStart=xl.miStartCol;
 
 				string sFirst = "";
@@ -498,27 +498,27 @@ namespace CensusExtract
 				foreach (DataRow dr in drNameA)
 				{
 					iCol = System.Convert.ToInt32(dr["Column"].ToString());
-					sWork = xl.GetCell(psWorkSheetNumber, piRow, iCol);
+					sWork = xl.GetCell(piWorkSheetNumber, piRow, iCol);
 
 					if (drNameA.Length == 1)
 					{
 						// must be "Last, First"
-						piLast = sWork.IndexOf(",");
-						if (piLast > 0)
+						iLast = sWork.IndexOf(",");
+						if (iLast > 0)
 						{
-							sLast = sWork.Substring(0, piLast);
+							sLast = sWork.Substring(0, iLast);
 							// The first name is what follows the comma, less any spaces: "Smith, John"
 							// and "Smith,John" both give "Smith" and "John".
-							sFirst = sWork.Substring(piLast + 1).TrimStart();
+							sFirst = sWork.Substring(iLast + 1).TrimStart();
 						}
 						else
 						{
 							// must be "First Last"
-							piLast = sWork.LastIndexOf(" ");
+							iLast = sWork.LastIndexOf(" ");
 							// A single word with no space gives LastIndexOf -1; it is read as
 							// the last name, with an empty first name.
-							sFirst = sWork.Substring(0, Math.Max(piLast, 0));
-							sLast = sWork.Substring(piLast + 1);
+							sFirst = sWork.Substring(0, Math.Max(iLast, 0));
+							sLast = sWork.Substring(iLast + 1);
 						}
 					}
 					else
@@ -562,7 +562,7 @@ namespace CensusExtract
 		/// GetElement
 		/// </summary>
 		/// <returns>string</returns>
-		private string GetElement(string psRowName, string psTableName, int psWorkSheetNumber)
+		private string GetElement(string psRowName, string psTableName, int piWorkSheetNumber)
 		{
 			string sElement = string.Empty;
 
@@ -590,7 +590,7 @@ namespace CensusExtract
 					}
 					else
 					{
-						sElement = xl.GetCell(psWorkSheetNumber, iRow, iCol);
+						sElement = xl.GetCell(piWorkSheetNumber, iRow, iCol);
 					}
 				}
 			}
