@@ -662,11 +662,10 @@ namespace CensusExtract
 			
 			try
 			{
-				string s = psWork;
 				char c;
-				for (int i=0;i<s.Length;i++)
+				for (int i=0;i<psWork.Length;i++)
 				{
-					c = s[i];
+					c = psWork[i];
 					if (c==',')
 					{
 						sWork += @"\";
@@ -741,9 +740,7 @@ namespace CensusExtract
 		{
 			try
 			{
-				char[] carray = numberString.ToCharArray();
-
-				foreach( char c in carray )
+				foreach( char c in numberString )
 				{
 					// Char.IsNumber also accepts non-ASCII numerals, which Convert.ToInt32 may
 					// reject. An empty string counts as numeric and then fails to convert.

@@ -108,7 +108,6 @@ namespace CensusExtract
         /// </summary>
         private void LoadWorkSheets()
         {
-            string sWS_Name = string.Empty;
             object oExcel = null;
 
             try
