@@ -555,7 +555,7 @@ namespace CensusExtract
 	//
 	//btnCopySrc1
 	//
-	this.btnCopySrc1.BackColor = System.Drawing.Color.FromArgb((int)(193), (int)(209), (int)(232));
+	this.btnCopySrc1.BackColor = System.Drawing.Color.FromArgb(193, 209, 232);
 	this.btnCopySrc1.Location = new System.Drawing.Point(672, 36);
 	this.btnCopySrc1.Name = "btnCopySrc1";
 	this.btnCopySrc1.Size = new System.Drawing.Size(64, 24);
@@ -566,7 +566,7 @@ namespace CensusExtract
 	//
 	//btnCopySrc2
 	//
-	this.btnCopySrc2.BackColor = System.Drawing.Color.FromArgb((int)(193), (int)(209), (int)(232));
+	this.btnCopySrc2.BackColor = System.Drawing.Color.FromArgb(193, 209, 232);
 	this.btnCopySrc2.Location = new System.Drawing.Point(672, 93);
 	this.btnCopySrc2.Name = "btnCopySrc2";
 	this.btnCopySrc2.Size = new System.Drawing.Size(64, 24);
@@ -593,7 +593,7 @@ namespace CensusExtract
 	//
 	//btnCopyPerson
 	//
-	this.btnCopyPerson.BackColor = System.Drawing.Color.FromArgb((int)(193), (int)(209), (int)(232));
+	this.btnCopyPerson.BackColor = System.Drawing.Color.FromArgb(193, 209, 232);
 	this.btnCopyPerson.Location = new System.Drawing.Point(672, 203);
 	this.btnCopyPerson.Name = "btnCopyPerson";
 	this.btnCopyPerson.Size = new System.Drawing.Size(64, 24);
@@ -612,7 +612,7 @@ namespace CensusExtract
 	//
 	//menuStrip1
 	//
-	this.menuStrip1.BackColor = System.Drawing.Color.FromArgb((int)(193), (int)(209), (int)(232));
+	this.menuStrip1.BackColor = System.Drawing.Color.FromArgb(193, 209, 232);
 	this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {this.mnuFile, this.mnuEdit, this.mnuHelp});
 	this.menuStrip1.Location = new System.Drawing.Point(0, 0);
 	this.menuStrip1.Name = "menuStrip1";
@@ -693,7 +693,7 @@ namespace CensusExtract
 	//
 	//btnRefresh
 	//
-	this.btnRefresh.BackColor = System.Drawing.Color.FromArgb((int)(193), (int)(209), (int)(232));
+	this.btnRefresh.BackColor = System.Drawing.Color.FromArgb(193, 209, 232);
 	this.btnRefresh.Cursor = System.Windows.Forms.Cursors.Cross;
 	this.btnRefresh.Location = new System.Drawing.Point(348, 424);
 	this.btnRefresh.Name = "btnRefresh";
@@ -721,7 +721,7 @@ namespace CensusExtract
 	//
 	//btnCopyEvent
 	//
-	this.btnCopyEvent.BackColor = System.Drawing.Color.FromArgb((int)(193), (int)(209), (int)(232));
+	this.btnCopyEvent.BackColor = System.Drawing.Color.FromArgb(193, 209, 232);
 	this.btnCopyEvent.Location = new System.Drawing.Point(672, 156);
 	this.btnCopyEvent.Name = "btnCopyEvent";
 	this.btnCopyEvent.Size = new System.Drawing.Size(64, 24);
@@ -738,7 +738,7 @@ namespace CensusExtract
 	//
 	this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 	this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-	this.BackColor = System.Drawing.Color.FromArgb((int)(208), (int)(219), (int)(221));
+	this.BackColor = System.Drawing.Color.FromArgb(208, 219, 221);
 	this.ClientSize = new System.Drawing.Size(784, 459);
 	this.Controls.Add(this.btnCopyEvent);
 	this.Controls.Add(this.tbxEvent);
